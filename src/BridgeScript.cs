@@ -66,13 +66,12 @@ public class BridgeScript : MonoBehaviour {
 		GameManager.gameScore += hitPointsBridge;
 		GameManager.intPoints += hitPointsBridge;
 		GameManager.bridgeLevel++;
-		// Advances the map and wraps to 1. With mapCount 50, currentMap 48 becomes 49, but 49
-		// becomes 50 and is then reset to 1 by the next check.
+		// Advances the map, 1 to mapCount, then wraps from mapCount back to 1.
 		if ((GameManager.currentMap < GameManager.mapCount))
 		{
 			GameManager.currentMap++;
 		}
-		if (((GameManager.currentMap + 1) > GameManager.mapCount))
+		else
 		{
 			GameManager.currentMap = 1;
 		}
@@ -91,7 +90,7 @@ public class BridgeScript : MonoBehaviour {
 		{
 			GameManager.currentMap++;
 		}
-		if (((GameManager.currentMap + 1) > GameManager.mapCount))
+		else
 		{
 			GameManager.currentMap = 1;
 		}
