@@ -64,6 +64,72 @@ public class GameManager : MonoBehaviour {
 	{
 	}
 
+	public virtual void Start()
+	{
+		rotationObj = playeer.transform.rotation;
+		playerHiScore = PlayerPrefs.GetInt("playerHiScore");
+		playerHiBridge = PlayerPrefs.GetInt("playerHiBridge");
+		// The statics survive the scene load, so a first run or a new game sets them back here.
+		if (((Common.GameMode == Common.EGameMode.FirstRun) || (Common.GameMode == Common.EGameMode.NewGame)))
+		{
+			gameScore = 0;
+			intPoints = 0;
+			lives = 4;
+			bridgeLevel = 1;
+			currentMap = 1;
+			fuel = 100;
+			deadNow = false;
+			Common.GameMode = Common.EGameMode.Play;
+		}
+		planeSpeed = 5;
+	}
+
+	public virtual void Update()
+	{
+		if (((Common.GameMode == Common.EGameMode.Play) && !deadNow))
+		{
+			// fConst is this frame's change of fuel: a full tank lasts a minute, a depot fills it in
+			// about three seconds.
+			fConst = Time.deltaTime * (leaking ? 35 : -100 / 60f);
+			fuel = Mathf.Clamp(fuel + fConst, 0, 100);
+			lowFuel = (fuel < 25);
+			if (((fuel <= 0) || !playeer.active))
+			{
+				deadNow = true;
+				lives--;
+				playeer.active = false;
+				Object.Instantiate(wreck, playeer.transform.position, wreck.transform.rotation);
+				lowFuel = false;
+				Common.GameMode = Common.EGameMode.GameOver;
+				if ((gameScore > playerHiScore))
+				{
+					playerHiScore = gameScore;
+					PlayerPrefs.SetInt("playerHiScore", gameScore);
+				}
+				if ((bridgeLevel > playerHiBridge))
+				{
+					playerHiBridge = bridgeLevel;
+					PlayerPrefs.SetInt("playerHiBridge", bridgeLevel);
+				}
+			}
+		}
+		else if ((deadNow && (lives > 0)))
+		{
+			// Both wait for the tap that respawns the plane.
+			whites = GameObject.FindGameObjectsWithTag("White");
+			gameObjects = GameObject.FindGameObjectsWithTag("Object");
+			waves = GameObject.FindGameObjectsWithTag("Wave");
+			ResetRotate();
+			Restart();
+		}
+		score.text = (("Score : ") + gameScore);
+		bridges.text = (("Bridge : ") + bridgeLevel);
+		planes.text = (("Planes : ") + lives);
+		hiScore.text = HiScr.text = (("Hi Score : ") + playerHiScore);
+		hiBridge.text = HiBridge.text = (("Hi Bridge : ") + playerHiBridge);
+		fuelSlider.value = fuel;
+	}
+
 	public virtual void  FindBridge()
 	{
 		if (bridge == null)

@@ -9,6 +9,8 @@ public class Plane : MonoBehaviour {
 	private float translation;
 	private float rotation;
 	private float speedSound;
+	public GameObject bullet;
+	public Transform firePoint;
 	
 	public Plane()
 	{
@@ -46,6 +48,10 @@ public class Plane : MonoBehaviour {
 		{
 			play();
 		}
+		if (Input.GetMouseButtonDown(0))
+		{
+			Object.Instantiate(bullet, firePoint.transform.position, firePoint.transform.rotation);
+		}
 		// Without steering input, sideways drift and x spin are zeroed.
 		if ((CFInput.GetAxis("Horizontal") == 0))
 		{
@@ -55,6 +61,15 @@ public class Plane : MonoBehaviour {
 			Vector3 angularVelocity = rigidbody.angularVelocity;
 			angularVelocity.x = 0;
 			rigidbody.angularVelocity = angularVelocity;
+		}
+	}
+
+	public virtual void OnCollisionEnter(Collision theCollision)
+	{
+		// A crash leaves the plane inactive; GameManager counts the death.
+		if (((((theCollision.gameObject.tag == "Terrain") || (theCollision.gameObject.tag == "Object")) || (theCollision.gameObject.tag == "Bomb")) || (theCollision.gameObject.name == "Wave(Clone)")))
+		{
+			gameObject.active = false;
 		}
 	}
 
