@@ -132,18 +132,18 @@ public class JobTests
 	{
 		Load("Game");
 		var shells = new System.Collections.Generic.HashSet<GameObject>();
-		for (var i = 0; i < 250; i++)
+		void Watch()
 		{
-			Run(0.02f);
-			shells.UnionWith(Engine.objects.Where(o => o.name == "Shell(Clone)"));
+			for (var i = 0; i < 250; i++)
+			{
+				Run(0.02f);
+				shells.UnionWith(Engine.objects.Where(o => o.name == "Shell(Clone)"));
+			}
 		}
+		Watch();
 		Assert.Empty(shells);
 		Place("Player", 0, 40);
-		for (var i = 0; i < 250; i++)
-		{
-			Run(0.02f);
-			shells.UnionWith(Engine.objects.Where(o => o.name == "Shell(Clone)"));
-		}
+		Watch();
 		Assert.Equal(3, shells.Count);
 	}
 
