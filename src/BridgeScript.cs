@@ -98,17 +98,16 @@ public class BridgeScript : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		var here = true;
 		if (spawnPoint == null)
 		{
 			spawnPoint = GameObject.Find("SpawnPoint");
 		}
 		// SingleHit only runs with no tank inside, so a hit is scored by one branch only.
-		if (((tankIn == here) && (bulletIn == here)))
+		if ((tankIn && bulletIn))
 		{
 			DoubleHit();
 		}
-		if ((!tankIn && (bulletIn == here)))
+		if ((!tankIn && bulletIn))
 		{
 			SingleHit();
 		}

@@ -16,9 +16,8 @@ public class LowFuel : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		var here = true;
 		// The isPlaying check keeps the looping warning from restarting every frame.
-		if (((GameManager.lowFuel == here) && !audio.isPlaying))
+		if ((GameManager.lowFuel && !audio.isPlaying))
 		{
 			audio.clip = lowFuel;
 			audio.Play();

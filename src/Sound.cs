@@ -20,9 +20,8 @@ public class Sound : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		var here = true;
 		// The icon follows GameManager.sound every frame.
-		if ((GameManager.sound == here))
+		if (GameManager.sound)
 		{
 			soundGui.sprite = soundOn;
 		}
