@@ -53,8 +53,8 @@ public class BridgeScript : MonoBehaviour {
 
 	public virtual void DoubleHit()
 	{
-		var wr = (GameObject)Object.Instantiate(wreckTank, tankObject.transform.position, wreckTank.transform.rotation);
-		var wreckBr = (GameObject)Object.Instantiate(wreckBridge, transform.position, wreckBridge.transform.rotation);
+		Object.Instantiate(wreckTank, tankObject.transform.position, wreckTank.transform.rotation);
+		Object.Instantiate(wreckBridge, transform.position, wreckBridge.transform.rotation);
 		// The respawn point moves to the destroyed bridge, with its height set to 0.
 		spawnPoint.transform.position = transform.position;
 		spawnPoint.transform.position= new Vector3(spawnPoint.transform.position.x, 0, spawnPoint.transform.position.z);
@@ -79,7 +79,7 @@ public class BridgeScript : MonoBehaviour {
 
 	public virtual void SingleHit()
 	{
-		var wreckBr = (GameObject)Object.Instantiate(wreckBridge, transform.position, wreckBridge.transform.rotation);
+		Object.Instantiate(wreckBridge, transform.position, wreckBridge.transform.rotation);
 		spawnPoint.transform.position = transform.position;
 		spawnPoint.transform.position= new Vector3(spawnPoint.transform.position.x, 0, spawnPoint.transform.position.z);
 		Object.Destroy(gameObject);

@@ -39,7 +39,7 @@ public class Fuel : MonoBehaviour {
 	{
 		if ((trigger.gameObject.tag == "Fire"))
 		{
-			var wr = (GameObject)Object.Instantiate(wreck, transform.position, wreck.transform.rotation);
+			Object.Instantiate(wreck, transform.position, wreck.transform.rotation);
 			GameManager.leaking = false;
 			GameManager.gameScore += hitPoints;
 			GameManager.intPoints += hitPoints;

@@ -42,7 +42,6 @@ public class Plane : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		var asrc = GetComponent<AudioSource>();
 		// Velocity is only updated on input frames; otherwise the last velocity set is kept.
 		if (((CFInput.GetAxis("Vertical") != 0) || (CFInput.GetAxis("Horizontal") != 0)) || Input.GetMouseButtonDown(0))
 		{

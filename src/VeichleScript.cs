@@ -52,7 +52,7 @@ public class VeichleScript : MonoBehaviour {
 		}
 		if ((((((theCollision.gameObject.tag == "Fire") || (theCollision.gameObject.tag == "Bomb")) || (theCollision.gameObject.tag == "Player")) || (theCollision.gameObject.name == "Wave(Clone)"))))
 		{
-			var wr = (GameObject)Object.Instantiate(wreck, transform.position, wreck.transform.rotation);
+			Object.Instantiate(wreck, transform.position, wreck.transform.rotation);
 			GameManager.gameScore += hitPoints;
 			GameManager.intPoints += hitPoints;
 			Object.Destroy(gameObject, 0.01f);
