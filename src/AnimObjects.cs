@@ -16,7 +16,7 @@ public class AnimObjects : MonoBehaviour {
 
 	public virtual void Update()
 	{
-		var index = (int)((Time.time * framesPerSecond) % System.Linq.Enumerable.Count(frames));
+		var index = (int)((Time.time * framesPerSecond) % frames.Length);
 		renderer.material.mainTexture = frames[index];
 	}
 

@@ -214,10 +214,10 @@ public class GameManager : MonoBehaviour {
 			}
 			// Clears leftover physics motion so the respawned plane keeps none of its speed or
 			// spin from before.
-			playeer.gameObject.rigidbody.velocity = Vector3.zero;
-			playeer.gameObject.rigidbody.angularVelocity = Vector3.zero;
-			playeer.gameObject.transform.rotation = rotationObj;
-			playeer.gameObject.transform.position = spawnPoint.transform.position;
+			playeer.rigidbody.velocity = Vector3.zero;
+			playeer.rigidbody.angularVelocity = Vector3.zero;
+			playeer.transform.rotation = rotationObj;
+			playeer.transform.position = spawnPoint.transform.position;
 		}
 	}
 
