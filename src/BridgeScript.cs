@@ -41,9 +41,9 @@ public class BridgeScript : MonoBehaviour {
 		}
 	}
 
-	public virtual void OnTriggerExit(Collider trigger2)
+	public virtual void OnTriggerExit(Collider trigger)
 	{
-		if ((trigger2.gameObject.tag == "BridgeTank"))
+		if ((trigger.gameObject.tag == "BridgeTank"))
 		{
 			tankIn = false;
 			// Marks the tank as having crossed, so it stops firing once the bridge is gone.
