@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Host;
 
-// One short test a job of shared/jobs.md, through the example's scenes.
+// One short test for each thing the game does, through the example's scenes.
 public class JobTests
 {
 	[Fact]
