@@ -21,7 +21,7 @@ public class Sound : MonoBehaviour {
 	public virtual void Update()
 	{
 		// The icon follows GameManager.sound every frame.
-		if (GameManager.sound)
+		if ((GameManager.sound))
 		{
 			soundGui.sprite = soundOn;
 		}
